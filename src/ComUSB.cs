@@ -29,8 +29,6 @@ namespace updater
         /// </summary>
         private void UsbEvent(System.Object sender, EventArgs e)
         {
-            eventWait.Set();
-
             if (USBInterface.usbBuffer.Count > 0)
             {
                 currentRecord = (byte[])USBInterface.usbBuffer[0];

@@ -1,9 +1,10 @@
 // Stand-in for the TFHKAUSBHID USB HID library, which no package registry serves, and for the
 // bootloader device, which is not on these machines. The device is plugged in at vid_04d8,
 // pid_003c and is a loopback: it answers each packet written with one input report, report id 0
-// followed by the packet's bytes.
+// followed by the packet's bytes, which arrives on a reader thread of its own as a device's does.
 using System;
 using System.Collections;
+using System.Threading;
 
 namespace TFHKAUSBHID
 {
@@ -15,7 +16,7 @@ namespace TFHKAUSBHID
 
         string vid, pid;
         byte[] answer;
-        event EventHandler usbBufferEvent;
+        EventHandler usbBufferEvent;
 
         public USBInterface(string vid, string pid)
         {
@@ -29,9 +30,10 @@ namespace TFHKAUSBHID
             return vid == "vid_04d8" && pid == "pid_003c";
         }
 
+        /// <summary> Sets the handler that the buffer event calls </summary>
         public void enableUsbBufferEvent(EventHandler handler)
         {
-            usbBufferEvent += handler;
+            usbBufferEvent = handler;
         }
 
         /// <summary> Sends the first len bytes of data; the device's answer waits for startRead </summary>
@@ -42,22 +44,29 @@ namespace TFHKAUSBHID
             return true;
         }
 
-        /// <summary> Queues the answer waiting, if any, in usbBuffer and raises the buffer event </summary>
+        /// <summary>
+        /// Starts a read: the answer waiting, if any, is queued in usbBuffer and raises the buffer
+        /// event on a reader thread
+        /// </summary>
         public void startRead()
         {
-            if (answer == null)
+            byte[] report = answer;
+            if (report == null)
             {
                 return;
             }
-            lock (usbBuffer.SyncRoot)
-            {
-                usbBuffer.Add(answer);
-            }
             answer = null;
-            if (usbBufferEvent != null)
+            new Thread(() =>
             {
-                usbBufferEvent(this, EventArgs.Empty);
-            }
+                lock (usbBuffer.SyncRoot)
+                {
+                    usbBuffer.Add(report);
+                }
+                if (usbBufferEvent != null)
+                {
+                    usbBufferEvent(this, EventArgs.Empty);
+                }
+            }).Start();
         }
     }
 }
