@@ -48,15 +48,12 @@ namespace updater
 
             int nd;
             int i = 0;
-            byte[] byData = new byte[data.Length];
             byte[] byChar = new byte[1];
             ushort ucrc = 0;
 
-            data.CopyTo(byData, 0);
-
             while (len-- > 0)
             {
-                Array.Copy(byData, i, byChar, 0, 1);
+                Array.Copy(data, i, byChar, 0, 1);
                 
                 // The high nibble of the byte is folded in first and the low nibble second;
                 // swapping these two steps gives a different checksum.
@@ -69,7 +66,7 @@ namespace updater
                 i = i + 1;
             }
 
-            return (ushort)(ucrc & 0xffff);
+            return ucrc;
 
         }
 
@@ -81,8 +78,6 @@ namespace updater
         /// </summary>
         public static byte[] StringToHex(string s)
         {
-            string tmpString;
-
             int i, j;
             byte[] data = new byte[(s.Length - 2) / 2];
 
@@ -91,10 +86,7 @@ namespace updater
             for (i = 1; i < s.Length - 1; i = i + 2)
             {
 
-                tmpString = s.Substring(i, 2);
-
-
-                data[j] = Convert.ToByte(tmpString, 16);
+                data[j] = Convert.ToByte(s.Substring(i, 2), 16);
 
                 j = j + 1;
 
