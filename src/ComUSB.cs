@@ -74,7 +74,7 @@ namespace updater
                                           EventResetMode.AutoReset);
             if (Puerto_USB.Connect())
             {
-                Puerto_USB.enableUsbBufferEvent(new EventHandler(UsbEvent));
+                Puerto_USB.enableUsbBufferEvent(UsbEvent);
                 // The write runs on its own thread so that a blocked write can be abandoned after
                 // timeout.
                 write = new Thread(AuxWriteUSB);
